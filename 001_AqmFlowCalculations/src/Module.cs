@@ -467,7 +467,7 @@ internal partial class Module
 
             result[13] = flow - result[10];
 
-            result[5] = result[13];
+            result[5] = flow;
         }
         return true;
     }
@@ -600,8 +600,7 @@ internal partial class Module
 
             result[1] = 0.0;
 
-            // This uses setpoint[1] as the flow, even though flow was set from setpoint[5] above.
-            double purgePressureSquared = outletPressureSquared + setpoint[1] * (outletResistance + flow_resistance2 + flow_resistance5) / 0.003466564946696891;
+            double purgePressureSquared = outletPressureSquared + flow * (outletResistance + flow_resistance2 + flow_resistance5) / 0.003466564946696891;
 
             if (purgePressureSquared >= 0.0)
             {

@@ -118,6 +118,12 @@ namespace AqmFlowCalculations
         public AqmThermalCalculationsHelper() : base()
         {
         }
+        public unsafe AqmThermalParameters GetThermalParameters()
+        {
+            ThermalAlgorithm.AqmThermalParameters parameters = default(ThermalAlgorithm.AqmThermalParameters);
+            Module.ConstructThermalParameters(&parameters);
+            return Module.ThermalParameters_To_AqmThermalParameters(&parameters);
+        }
     }
     public partial class AqmPneumaticSegment
     {
@@ -131,6 +137,23 @@ namespace AqmFlowCalculations
         public int ref_index;
         public AqmPneumaticDimensions dimensions;
         public string szName;
+        /// <summary>
+        /// Zone and zone_id are separate fields with nothing here keeping them in step, so set both
+        /// together.
+        /// </summary>
         public AqmZoneId Zone;
+
+        internal AqmPneumaticSegment(PNEUMATIC_SEGMENT segment)
+        {
+            name = segment.name;
+            l_over_r4 = segment.l_over_r4;
+            zone_id = segment.zone_id;
+            Zone = (AqmZoneId)segment.zone_id;
+            group = segment.group;
+            subgroup = segment.subgroup;
+            volume = segment.volume;
+            cross_section = segment.cross_section;
+            dimensions.Length_cm = segment.length_cm;
+        }
     }
 }
