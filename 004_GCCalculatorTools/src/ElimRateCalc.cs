@@ -10,6 +10,7 @@ using System.IO;
 using System.Xml;
 
 using Agilent.Analytical.UIShared;
+using Binder = Agilent.Analytical.UIShared.Binder;
 
 namespace GC_Calculator_Tools
 {
