@@ -781,6 +781,12 @@ namespace GC_Calculator_Tools
 				ctrlHoldup.box.KeyPress += OnTextBoxKeyPress;
 				ctrlVelocityAvg.box.KeyPress += OnTextBoxKeyPress;
 				ctrlSpeedGain.KeyPress += OnTextBoxKeyPress;
+				foreach (ControlCombo cc in new[] { ctrlLength, ctrlDiam, ctrlFT, ctrlPhase, ctrlPin, ctrlFlow, ctrlPout, ctrlHoldup, ctrlVelocityAvg, ctrlVelocityOut })
+				{
+					cc.MouseEnter += OnCcMouseEnter;
+					cc.MouseLeave += OnCcMouseLeave;
+					cc.Click += OnCcClick;
+				}
 
 				//pout value range
 				const double max = 146.96;
