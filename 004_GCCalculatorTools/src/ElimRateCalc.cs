@@ -213,7 +213,7 @@ namespace GC_Calculator_Tools
         }
 
         // read file xml data into SortedList
-        private static SortedList<string, Solvent> ReadSolventDataToList()
+        internal static SortedList<string, Solvent> ReadSolventDataToList()
         {
             SortedList<string, Solvent> outputList = new SortedList<string, Solvent>();
 
