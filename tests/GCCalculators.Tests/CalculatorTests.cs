@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using Agilent.Analytical.Aqm.FlowCalculations;
 using Agilent.Analytical.UIShared;
 using GC_Calculator_Tools;
 using Xunit;
@@ -66,6 +67,51 @@ public class CalculatorTests
             double methanol = calc.VaporVolume;
             solvent.SelectedItem = "Water";
             Assert.True(calc.VaporVolume > methanol);
+        }
+    }
+}
+
+public class FlowCalculator9KTests
+{
+    static T Find<T>(Control c, string name) => (T)c.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
+
+    static void Commit(Control box, string text)
+    {
+        box.Text = text;
+        typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+    }
+
+    [Fact]
+    public void ColumnBusFlowsMatchPoiseuilleAndFlowFlowGivesThePressureBack()
+    {
+        Notifier.CurrentUnits = Units.EPressureUnits.kPa;
+        using (var calc = new FlowCalculator9K(null, default(AqmPneumaticCalculationType), null, null, AqmBusType.Column, (AqmGasType)2, null))
+        {
+            Commit(Find<TextBox>(calc, "txtTrapTemperature"), "40");
+            Commit(Find<TextBox>(calc, "txtColumnTemperature"), "40");
+            var results = Find<Label[]>(calc, "lblResults");
+
+            double T = 313.15, nuT = Module.Nu(T, GAS_TYPE.Helium) * T, bore = 0.016 - 0.00005, K = 0.003466564946696891, pin = 2013250, atm = 1013250;
+            double r1 = nuT * 79.3 / Math.Pow(0.0265, 4), r3 = nuT * 3000 / Math.Pow(bore, 4);
+            double flow = (pin * pin - atm * atm) * K / (r1 + r3);
+            double ratio = Math.Sqrt(pin * pin - r1 * flow / K) / atm;
+            double velocity = flow * (T / 298.15) / (60 * 3.14159 * bore * bore) * 1.5 * (ratio * ratio - 1) / (ratio * ratio * ratio - 1);
+            Assert.Equal(flow.ToString("0.###"), results[2].Text);
+            Assert.Equal(velocity.ToString("0.##"), results[8].Text);
+
+            Find<ComboBox>(calc, "cbCalculation").SelectedItem = AqmPneumaticCalculationType.FlowFlow;
+            Commit(Find<TextBox[]>(calc, "txtSetpoints")[1], flow.ToString("R"));
+            Assert.Equal("100.00", results[0].Text);
+
+            Find<ComboBox>(calc, "cbCalculation").SelectedItem = AqmPneumaticCalculationType.PressurePressure;
+            Commit(Find<TextBox>(calc, "txtLength"), "60");
+            Assert.True(double.Parse(results[2].Text) < flow);
+
+            Commit(Find<TextBox>(calc, "txtDiameter"), "x");
+            Assert.Equal("0.32", Find<TextBox>(calc, "txtDiameter").Text);
+            Commit(Find<TextBox>(calc, "txtDiameter"), "0");
+            Assert.Equal("", results[8].Text);
+            Assert.Equal("", results[2].Text);
         }
     }
 }
