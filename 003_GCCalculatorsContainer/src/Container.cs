@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Agilent.Analytical.UIShared;
-using Agilent.Analytical.UIShared.Units;
+using static Agilent.Analytical.UIShared.Units;
 using GC_Calculator_Tools;
 using Agilent.Analytical.Aqm.FlowCalculations;
 using GCCalculatorsContainer.Properties;

@@ -1,5 +1,5 @@
 using Agilent.Analytical.UIShared;
-using Agilent.Analytical.UIShared.Units;
+using static Agilent.Analytical.UIShared.Units;
 using GCCalculatorsContainer.Properties;
 using System;
 using System.Threading;

@@ -9,6 +9,12 @@ namespace Agilent.Analytical.UIShared
         public static readonly Color Background = Color.GhostWhite;
         public static readonly Color Foreground = Color.DarkSlateGray;
 
+        public static void StyleForm(Form form)
+        {
+            SetControlFont(form);
+            SetBackground(form);
+        }
+
         public static void SetControlFont(Control control)
         {
             control.Font = new Font(FontFamily.GenericSansSerif, 8.25f);
