@@ -10,15 +10,6 @@ using Model = GC_Calculator_Tools.MethodTranslator.Model;
 
 public class MethodTranslatorTests
 {
-    static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-    // Types into a box and lets it validate, as leaving the box does.
-    static void Commit(Control box, string text)
-    {
-        box.Text = text;
-        typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
-    }
-
     static void Close(double expected, double actual) => Assert.Equal(1.0, actual / expected, 6);
 
     [Fact]
@@ -26,12 +17,12 @@ public class MethodTranslatorTests
     {
         using (var mt = new MethodTranslator())
         {
-            var ui = Field<MethodTranslator.ModelUI>(mt, "translatedUI");
+            var ui = UI.Find<MethodTranslator.ModelUI>(mt, "translatedUI");
             Model o = mt.original, t = mt.translated;
-            Commit(ui.ctrlLength.box, "15");
-            Commit(ui.ctrlDiam.box, "100");
-            Field<CheckBox>(mt, "chkPhaseLock").Checked = true;
-            Commit(ui.ctrlSpeedGain, "2");
+            UI.Commit(ui.ctrlLength.box, "15");
+            UI.Commit(ui.ctrlDiam.box, "100");
+            UI.Find<CheckBox>(mt, "chkPhaseLock").Checked = true;
+            UI.Commit(ui.ctrlSpeedGain, "2");
 
             Assert.Equal(0.1, t.FilmThickness, 9);
             Close(o.Holdup / 2, t.Holdup);
@@ -40,15 +31,15 @@ public class MethodTranslatorTests
             Assert.Equal(new[] { 0.0, 2.5 }, t.TemperatureProgram.Ramps.Select(r => r.HoldTime));
             Close(o.TotalRunTime / 2, t.TotalRunTime);
             Assert.True(ui.ctrlFT.bar.Enabled == false && ((TextBox)ui.ctrlFT.box).ReadOnly);
-            string[] lines = Field<TextBox>(mt, "txtComparison").Lines;
+            string[] lines = UI.Find<TextBox>(mt, "txtComparison").Lines;
             Assert.StartsWith("* Film thickness: 0.25 µm | 0.1 µm", lines[2]);
             Assert.StartsWith("  Phase ratio", lines[3]);
 
-            Commit(Field<MethodTranslator.ModelUI>(mt, "originalUI").ctrlPin.box, "150");
+            UI.Commit(UI.Find<MethodTranslator.ModelUI>(mt, "originalUI").ctrlPin.box, "150");
             Close(o.Holdup / 2, t.Holdup);
             Assert.Equal(1.5e6, o.InletPressure, 3);
 
-            Commit(ui.ctrlLength.box, "abc");
+            UI.Commit(ui.ctrlLength.box, "abc");
             Assert.Equal("15", ui.ctrlLength.box.Text);
         }
     }
@@ -134,8 +125,8 @@ public class MethodTranslatorTests
 
         using (var mt = new MethodTranslator())
         {
-            var original = Field<MethodTranslator.ModelUI>(mt, "originalUI");
-            var translated = Field<MethodTranslator.ModelUI>(mt, "translatedUI");
+            var original = UI.Find<MethodTranslator.ModelUI>(mt, "originalUI");
+            var translated = UI.Find<MethodTranslator.ModelUI>(mt, "translatedUI");
             original.Compare(translated, Mode.Split, out string split, out bool[] same);
             original.Compare(translated, Mode.Splitless, out string splitless, out bool[] flags);
             Assert.Contains("Split vent flow", split);
@@ -143,7 +134,7 @@ public class MethodTranslatorTests
             Assert.Equal(flags.Length + 2, same.Length);
             Assert.DoesNotContain(true, same);
 
-            Commit(translated.ctrlDiam.box, "320");
+            UI.Commit(translated.ctrlDiam.box, "320");
             original.Compare(translated, Mode.Splitless, out splitless, out flags);
             Assert.True(flags[1] && !flags[0] && !flags[4]);
         }
