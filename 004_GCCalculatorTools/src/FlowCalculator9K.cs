@@ -100,7 +100,7 @@ namespace GC_Calculator_Tools
             }
             lastInputs = Array.ConvertAll(inputs, input => input.Text);
 
-            double[] setpoints = new double[FlowCalculationSlots];
+            double[] setpoints = new double[FLOW_CALCULATION.Count];
             for (int i = 0; i < SetpointSlots.Length; i++)
                 setpoints[SetpointSlots[i]] = values[i] + (SetpointIsPressure[i] ? FlowEngine.PNTP : 0);
             int n = SetpointSlots.Length;
@@ -127,7 +127,6 @@ namespace GC_Calculator_Tools
             lblResults[ResultSlots.Length].Text = solved ? velocity.ToString("0.##") : "";
         }
 
-        private const int FlowCalculationSlots = 33;
         private string[] lastInputs;
     }
 }
