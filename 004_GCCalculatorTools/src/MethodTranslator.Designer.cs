@@ -55,7 +55,8 @@ namespace GC_Calculator_Tools
                 group.Controls.Add(control);
                 return control;
             };
-            // The bar holds the value times scale; pressures go through the shared units.
+            // The bar holds the value times scale; pressures go through the shared units. A value that
+            // is not a number leaves the bar where it is.
             Func<string, double, int, bool, ControlCombo> combo = (text, scale, maximum, pressure) =>
             {
                 TrackBar bar = new TrackBar { AutoSize = false, TickStyle = TickStyle.None, Maximum = maximum, Size = new Size(110, 22), Location = new Point(226, 19 + row * 26) };
@@ -72,7 +73,7 @@ namespace GC_Calculator_Tools
                     (b, t) =>
                     {
                         double value;
-                        if (pressure ? Units.FormatToRaw(b.Text, UnitsTypes.Pressure, out value) : double.TryParse(b.Text, out value))
+                        if ((pressure ? Units.FormatToRaw(b.Text, UnitsTypes.Pressure, out value) : double.TryParse(b.Text, out value)) && !double.IsNaN(value))
                             t.Value = (int)Math.Max(t.Minimum, Math.Min(t.Maximum, Math.Round(value * scale)));
                     });
             };
@@ -99,8 +100,8 @@ namespace GC_Calculator_Tools
             ui.ctrlSpeedGain = translatedSide ? add("Speed gain", new TextBox { Size = new Size(64, 20) }) : new TextBox();
             ui.ctrlTotalRunTime = add("Total run time (min)", new TextBox { ReadOnly = true, Size = new Size(64, 20) });
             DataGridView grid = new DataGridView { Location = new Point(8, 22 + row * 26), Size = new Size(324, 540 - row * 26), RowHeadersVisible = false, ReadOnly = translatedSide, AllowUserToAddRows = !translatedSide };
-            foreach (string column in new[] { "Rate (°C/min)", "Temp. (°C)", "Hold (min)" })
-                grid.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = column, ValueType = typeof(double), Width = 100 });
+            foreach (string[] column in new[] { new[] { "Rate (°C/min)", "0.##" }, new[] { "Temp. (°C)", "0.#" }, new[] { "Hold (min)", "0.##" } })
+                grid.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = column[0], ValueType = typeof(double), Width = 100, DefaultCellStyle = { Format = column[1] } });
             grid.DataError += (sender, e) => e.Cancel = true;
             group.Controls.Add(grid);
             ui.dgvTemperatureProgram = grid;

@@ -35,7 +35,12 @@ public class MethodTranslatorTests
             Assert.StartsWith("* Film thickness: 0.25 µm | 0.1 µm", lines[2]);
             Assert.StartsWith("  Phase ratio", lines[3]);
 
-            UI.Commit(UI.Find<MethodTranslator.ModelUI>(mt, "originalUI").ctrlPin.box, "150");
+            var originalUI = UI.Find<MethodTranslator.ModelUI>(mt, "originalUI");
+            UI.Commit(originalUI.ctrlDiam.box, "0");
+            UI.Commit(originalUI.ctrlDiam.box, "250");
+            Assert.Equal(0.1, t.FilmThickness, 9);
+
+            UI.Commit(originalUI.ctrlPin.box, "150");
             Close(o.Holdup / 2, t.Holdup);
             Assert.Equal(1.5e6, o.InletPressure, 3);
 
