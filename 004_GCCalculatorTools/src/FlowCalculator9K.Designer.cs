@@ -60,7 +60,7 @@ namespace GC_Calculator_Tools
                 this.lblResults[i] = new Label { Location = new Point(222, 25 + i * 26), Size = new Size(100, 18) };
                 results.Controls.Add(lblResults[i]);
             }
-            this.lblMessage = new Label { Text = "No solution: the calculation needs a resistance on the source and the outlet side.", ForeColor = Color.DarkRed,
+            this.lblMessage = new Label { Text = "No solution: this calculation needs a resistance that the bus lacks (source, outlet, or a second outlet to split to).", ForeColor = Color.DarkRed,
                 Location = new Point(8, 25 + resultLabels.Length * 26), Size = new Size(314, 30), Visible = false };
             results.Controls.Add(lblMessage);
             this.Controls.Add(setpoints);

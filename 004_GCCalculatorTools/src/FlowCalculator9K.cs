@@ -82,7 +82,8 @@ namespace GC_Calculator_Tools
         /// <summary>
         /// Takes the inputs into the thermal parameters, column 1's segment and the setpoints
         /// (pressures gauge in the shared units, made absolute), then solves. An input that is not
-        /// a number is refused and the last results stay.
+        /// a number is refused and the last results stay; a result that is not a finite number is no
+        /// solution.
         /// </summary>
         private void Calculate(object sender, EventArgs e)
         {
@@ -117,7 +118,8 @@ namespace GC_Calculator_Tools
             double[] results;
             double velocity;
             IFlowCalculationsHelper helper = flowHelper;
-            bool solved = helper.Calculate((AqmPneumaticCalculationType)cbCalculation.SelectedItem, (AqmGasType)cbGas.SelectedItem, thermal, setpoints, out results, out velocity);
+            bool solved = helper.Calculate((AqmPneumaticCalculationType)cbCalculation.SelectedItem, (AqmGasType)cbGas.SelectedItem, thermal, setpoints, out results, out velocity)
+                && Array.TrueForAll(results, value => !double.IsNaN(value) && !double.IsInfinity(value));
             lblMessage.Visible = !solved;
             for (int i = 0; i < ResultSlots.Length; i++)
             {

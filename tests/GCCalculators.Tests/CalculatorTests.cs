@@ -90,10 +90,15 @@ public class CalculatorTests
             double velocity = flow * (T / 298.15) / (60 * 3.14159 * bore * bore) * 1.5 * (ratio * ratio - 1) / (ratio * ratio * ratio - 1);
             Assert.Equal(flow.ToString("0.###"), results[2].Text);
             Assert.Equal(velocity.ToString("0.##"), results[8].Text);
+            string junction = results[7].Text;
 
             UI.Find<ComboBox>(calc, "cbCalculation").SelectedItem = AqmPneumaticCalculationType.FlowFlow;
             UI.Commit(UI.Find<TextBox[]>(calc, "txtSetpoints")[1], flow.ToString("R"));
             Assert.Equal("100.00", results[0].Text);
+            Assert.Equal(junction, results[7].Text);
+
+            UI.Find<ComboBox>(calc, "cbCalculation").SelectedItem = AqmPneumaticCalculationType.InletSplitFlow;
+            Assert.All(results, label => Assert.Equal("", label.Text));
 
             UI.Find<ComboBox>(calc, "cbCalculation").SelectedItem = AqmPneumaticCalculationType.PressurePressure;
             UI.Commit(UI.Find<TextBox>(calc, "txtLength"), "60");

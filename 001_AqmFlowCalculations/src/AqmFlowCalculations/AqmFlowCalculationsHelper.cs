@@ -116,11 +116,13 @@ namespace AqmFlowCalculations
 
                 // The reference point plus its resistance at the source flow gives the source
                 // pressure squared; less the drop over R1 and R2 it is the pressure at the column
-                // inlet, where column 1 (outlet 1) starts.
+                // inlet, where column 1 (outlet 1) starts. That is the junction pressure (slot 16),
+                // which only the pressure/pressure solver fills itself.
                 double crossSection, length;
                 Module.ColumnDimensions(segments, PNEUMATIC_SUBGROUP.Column1, &crossSection, &length);
                 double columnResistance = Module.GroupFlowResistance(segments, PNEUMATIC_GROUP.PNEUMATIC_GROUP_OUTLET1, PNEUMATIC_SUBGROUP.Column1, gasType, &temperatures, null);
                 double start = output.slots[31] + (output.slots[32] - r[1] - r[2]) * output.slots[1] / FlowConstant;
+                output.slots[16] = System.Math.Sqrt(start);
                 columnVelocity = Module.ColumnLinearVelocity(&start, output.slots[10], temperatures.kelvin[(int)ZONE_INDEX.Column1],
                     0, columnResistance, r[3] - columnResistance, crossSection);
             }

@@ -97,7 +97,8 @@ namespace Agilent.Analytical.Aqm.FlowCalculations
         /// <summary>
         /// Solves the segment table for one calculation. Setpoints and results are indexed by the
         /// FLOW_CALCULATION slots (pressures microbar absolute, flows mL/min at 25 C and 1 atm);
-        /// the zone temperatures are the ramps' initial values. Returns the solver's answer.
+        /// the zone temperatures are the ramps' initial values; slot 16 is set to the column inlet's
+        /// pressure for every solver. Returns the solver's answer.
         /// </summary>
         bool Calculate(AqmPneumaticCalculationType calculation, AqmGasType gas, AqmThermalParameters thermal,
             double[] setpoints, out double[] results, out double columnVelocity);
