@@ -922,16 +922,16 @@ internal partial class Module
     /// </summary>
     internal unsafe static double ColumnLinearVelocity(double* starting_pressure, double flow, double temperature, double pre_column_resistance, double column_resistance, double post_column_resistance, double column_cross_section)
     {
-        if (column_cross_section <= 0.0)
-        {
-            return 0.0;
-        }
-
         double inletPressureSquared = *starting_pressure - pre_column_resistance * flow / 0.003466564946696891;
 
         double outletPressureSquared = inletPressureSquared - column_resistance * flow / 0.003466564946696891;
 
         *starting_pressure = outletPressureSquared - post_column_resistance * flow / 0.003466564946696891;
+
+        if (column_cross_section <= 0.0)
+        {
+            return 0.0;
+        }
 
         if (inletPressureSquared <= 0.0)
         {

@@ -171,7 +171,7 @@ public unsafe class FlowCalculationsTests
     {
         double start = 4e12, flow = 2, r = 1e9;
         Assert.Equal(0, Module.ColumnLinearVelocity(&start, flow, 300, 0, r, 0, 0));
-        Assert.Equal(4e12, start);
+        Assert.Equal(4e12 - r * flow / K, start);
 
         double nearlyFlat = 4e12;
         double u = Module.ColumnLinearVelocity(&nearlyFlat, 1e-6, 300, 0, r, 0, 0.001);
@@ -222,11 +222,11 @@ public unsafe class FlowCalculationsTests
         Close(3.14159 * 0.01595 * 0.01595, column.cross_section);
         Close(column.cross_section * 3000, column.volume);
 
-        double crossSection = column.cross_section;
         column.dimensions.Diameter_cm = 0.0001;
         helper.UpdateSegments();
         Assert.Equal(0, column.l_over_r4);
-        Assert.Equal(crossSection, column.cross_section);
+        Assert.Equal(0, column.cross_section);
+        Assert.Equal(0, column.volume);
         var thermal = new AqmThermalCalculationsHelper().GetThermalParameters();
         Assert.False(helper.Calculate(AqmPneumaticCalculationType.PressurePressure, AqmGasType.Helium, thermal, Setpoints((0, 2e6), (9, Atm)), out _, out _));
 

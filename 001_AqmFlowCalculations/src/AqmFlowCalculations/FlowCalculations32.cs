@@ -91,11 +91,13 @@ namespace AqmFlowCalculations
                     // the open bore; for example a 0.032 diameter with 0.00005 film leaves
                     // 0.01595.
                     radius = (radius / 2) - film_thickness;
-                    // A film as thick as the radius leaves no open bore, so only l_over_r4 is
-                    // cleared and the old cross_section and volume are kept.
+                    // A film as thick as the radius leaves no open bore, so all three derived
+                    // values drop to zero.
                     if (radius <= 0)
                     {
                         m_segs[i].l_over_r4 = 0;
+                        m_segs[i].cross_section = 0;
+                        m_segs[i].volume = 0;
                         continue;
                     }
                     radius = radius * radius;
