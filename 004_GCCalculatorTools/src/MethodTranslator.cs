@@ -524,6 +524,7 @@ namespace GC_Calculator_Tools
 			public event EventHandler ReenableUI;
 
 			private DataGridViewCellEventHandler _dgvTemperatureProgramOnCellEndEdit;
+			private CancelEventHandler _poutValidation;
 			private Action<object, Model, ModelUI, Model.ChangeType> _validateMe;
 
 			private Model _connectedModel;
@@ -713,7 +714,7 @@ namespace GC_Calculator_Tools
 				ctrlVelocityAvg.Validated += _eventHandlers["avgv"];
 
 				// validation of outlet pressure box
-				CancelEventHandler poutValidation = delegate(object sender, CancelEventArgs args)
+				_poutValidation = delegate(object sender, CancelEventArgs args)
 				{
 					ComboBox cb = (ComboBox) sender;
 					PoutFixedComboBoxItem pfcbi = (PoutFixedComboBoxItem) cb.SelectedItem;
@@ -738,7 +739,7 @@ namespace GC_Calculator_Tools
 					}
 				};
 
-				ctrlPoutFixed.Validating += poutValidation;
+				ctrlPoutFixed.Validating += _poutValidation;
 
 				_uiOnPoutFixedChanged = delegate(object sender, EventArgs args)
 				{
@@ -880,8 +881,12 @@ namespace GC_Calculator_Tools
 				ctrlHoldup.Validated -= _eventHandlers["holdup"];
 				ctrlVelocityAvg.Validated -= _eventHandlers["avgv"];
 
-				// Removes the same delegate instances that ConnectModel added; the grid's
-				// CellEndEdit and the pout Validating handler are not detached here.
+				// Removes the same delegate instances that ConnectModel added, and the key
+				// handlers that its WireUpUITweaks call added.
+				dgvTemperatureProgram.CellEndEdit -= _dgvTemperatureProgramOnCellEndEdit;
+				ctrlPoutFixed.Validating -= _poutValidation;
+				foreach (Control box in new Control[] { ctrlLength.box, ctrlDiam.box, ctrlFT.box, ctrlPhase.box, ctrlPin.box, ctrlFlow.box, ctrlPout.box, ctrlHoldup.box, ctrlVelocityAvg.box, ctrlSpeedGain })
+					box.KeyPress -= OnTextBoxKeyPress;
 				GasChanged -= _uiOnGasChanged;
 
 				PoutFixedChanged -= _uiOnPoutFixedChanged;
