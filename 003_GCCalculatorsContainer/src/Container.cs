@@ -23,12 +23,17 @@ namespace GCCalculatorsContainer
     {
         public CalculatorEnum Calculator { get; set; }
 
+        static Container()
+        {
+         // The shared units start at kPa once, with the launcher; the calculator dialogs keep the
+         // units the user chose.
+         Notifier.CurrentUnits = EPressureUnits.kPa;
+        }
+
         public Container()
         {
             this.InitializeComponent();
             Lucid.StyleForm(this);
-         // Every Container, including each calculator dialog, sets the shared units back to kPa.
-         Notifier.CurrentUnits = EPressureUnits.kPa;
             }
 
         protected override void OnLoad(EventArgs e)

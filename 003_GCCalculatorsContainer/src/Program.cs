@@ -38,23 +38,31 @@ namespace GCCalculatorsContainer
         [STAThread]
         static void Main(string[] argv)
         {
-            SetProcessDpiAwareness((int)PROCESS_DPI_AWARENESS.PROCESS_DPI_UNAWARE); // we don't want build in scaling, we want our controls to handle the scaling
+            SetProcessDpiAwareness((int)PROCESS_DPI_AWARENESS.PROCESS_SYSTEM_DPI_AWARE); // we don't want build in scaling, we want our controls to handle the scaling
 
             int argc = argv.Length;
             CalculatorEnum c;
+            bool cultureFound = true;
 
             if (argc >= 1)
             {
                 if (argc > 1)
                 {
                     // The optional second argument is a culture name, applied before the first
-                    // argument is checked.
-                    Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.GetCultureInfo(argv[1]);
+                    // argument is checked. A name that is not a culture shows the help below.
+                    try
+                    {
+                        Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.GetCultureInfo(argv[1]);
+                    }
+                    catch (System.Globalization.CultureNotFoundException)
+                    {
+                        cultureFound = false;
+                    }
                 }
                 int n;
                 // Accepts 0 to 4, where 0 means None and shows the picker. This bound must grow
                 // with CalculatorEnum.
-                if (!int.TryParse(argv[0], out n) || n < 0 || n > 4)
+                if (!cultureFound || !int.TryParse(argv[0], out n) || n < 0 || n > 4)
                 {
                     // Help goes to the console and to a message box, since a Windows Forms process
                     // usually has no visible console.
