@@ -6,6 +6,12 @@ using ThermalAlgorithm;
 internal partial class Module
 {
     /// <summary>
+    /// Converts a squared-pressure drop over a flow resistance into flow:
+    /// 60·π·298.15 / (16·1013250).
+    /// </summary>
+    internal const double FlowConstant = 0.003466564946696891;
+
+    /// <summary>
     /// Keeps the static segment array at a fixed address so native code can hold pointers to it
     /// across garbage collections.
     /// </summary>
@@ -274,8 +280,8 @@ internal partial class Module
 
     /// <summary>
     /// The pressure equations work on squared pressures, because compressible flow through a tube
-    /// goes with P_in^2 - P_out^2. The constant 0.003466564946696891 converts the squared-pressure
-    /// drop over resistance into flow.
+    /// goes with P_in^2 - P_out^2. FlowConstant converts the squared-pressure drop over resistance
+    /// into flow.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool InletSplitPressureCalculation(FLOW_CALCULATION* setpoints, FLOW_CALCULATION* results, double flow_resistance1, double flow_resistance2, double flow_resistance3, double flow_resistance4, double flow_resistance5)
@@ -292,15 +298,15 @@ internal partial class Module
         // back pressure of the two parallel outlets.
         double outletPressureSquared = (setpoint[9] * setpoint[9] * flow_resistance4 + setpoint[12] * setpoint[12] * flow_resistance3) / (flow_resistance3 + flow_resistance4);
 
-        double flow = (setpoint[0] * setpoint[0] - outletPressureSquared) * 0.003466564946696891 / (flow_resistance1 + flow_resistance2 + outletResistance);
+        double flow = (setpoint[0] * setpoint[0] - outletPressureSquared) * FlowConstant / (flow_resistance1 + flow_resistance2 + outletResistance);
 
         // Adds back the drop across the parallel outlets to get the pressure squared at the split
         // point.
-        double junctionPressureSquared = outletPressureSquared + flow * outletResistance / 0.003466564946696891;
+        double junctionPressureSquared = outletPressureSquared + flow * outletResistance / FlowConstant;
 
-        result[1] = (junctionPressureSquared - setpoint[9] * setpoint[9]) * 0.003466564946696891 / flow_resistance3;
+        result[1] = (junctionPressureSquared - setpoint[9] * setpoint[9]) * FlowConstant / flow_resistance3;
 
-        result[5] = (junctionPressureSquared - setpoint[12] * setpoint[12]) * 0.003466564946696891 / flow_resistance4;
+        result[5] = (junctionPressureSquared - setpoint[12] * setpoint[12]) * FlowConstant / flow_resistance4;
 
         result[10] = result[1];
 
@@ -388,9 +394,9 @@ internal partial class Module
             inletPressureSquared = (setpoint[0] * setpoint[0] * flow_resistance5 + setpoint[4] * setpoint[4] * flow_resistance1) / (flow_resistance1 + flow_resistance5);
         }
         // Single series flow through the inlet equivalent, R2, and the outlet equivalent.
-        double flow = (inletPressureSquared - outletPressureSquared) * 0.003466564946696891 / (inletResistance + flow_resistance2 + outletResistance);
+        double flow = (inletPressureSquared - outletPressureSquared) * FlowConstant / (inletResistance + flow_resistance2 + outletResistance);
 
-        double upstreamPressureSquared = inletPressureSquared - flow * inletResistance / 0.003466564946696891;
+        double upstreamPressureSquared = inletPressureSquared - flow * inletResistance / FlowConstant;
 
         if (upstreamPressureSquared >= 0.0)
         {
@@ -401,7 +407,7 @@ internal partial class Module
             result[16] = 0.0;
         }
 
-        double downstreamPressureSquared = upstreamPressureSquared - flow * flow_resistance2 / 0.003466564946696891;
+        double downstreamPressureSquared = upstreamPressureSquared - flow * flow_resistance2 / FlowConstant;
 
         if (downstreamPressureSquared >= 0.0)
         {
@@ -436,7 +442,7 @@ internal partial class Module
         {
             // This reads result[0] and result[9], not the setpoints, so the caller has to preload
             // those slots in results.
-            result[1] = (result[0] * result[0] - upstreamPressureSquared) * 0.003466564946696891 / flow_resistance1;
+            result[1] = (result[0] * result[0] - upstreamPressureSquared) * FlowConstant / flow_resistance1;
 
             result[15] = flow - result[1];
 
@@ -463,7 +469,7 @@ internal partial class Module
         else
         {
             // This reads result[9] from results, so it must already hold the outlet pressure.
-            result[10] = (downstreamPressureSquared - result[9] * result[9]) * 0.003466564946696891 / flow_resistance3;
+            result[10] = (downstreamPressureSquared - result[9] * result[9]) * FlowConstant / flow_resistance3;
 
             result[13] = flow - result[10];
 
@@ -486,13 +492,13 @@ internal partial class Module
         result[1] = setpoint[1];
 
         // Flow through R3 fixes the junction pressure squared above outlet 9.
-        double junctionPressureSquared = setpoint[9] * setpoint[9] + setpoint[1] * flow_resistance3 / 0.003466564946696891;
+        double junctionPressureSquared = setpoint[9] * setpoint[9] + setpoint[1] * flow_resistance3 / FlowConstant;
 
-        result[5] = (junctionPressureSquared - setpoint[12] * setpoint[12]) * 0.003466564946696891 / flow_resistance4;
+        result[5] = (junctionPressureSquared - setpoint[12] * setpoint[12]) * FlowConstant / flow_resistance4;
 
         double totalFlow = result[1] + result[5];
 
-        double sourcePressureSquared = junctionPressureSquared + totalFlow * (flow_resistance1 + flow_resistance2) / 0.003466564946696891;
+        double sourcePressureSquared = junctionPressureSquared + totalFlow * (flow_resistance1 + flow_resistance2) / FlowConstant;
 
         if (sourcePressureSquared >= 0.0)
         {
@@ -579,7 +585,7 @@ internal partial class Module
             {
                 result[5] = 0.0;
             }
-            double sourcePressureSquared = outletPressureSquared + setpoint[1] * (outletResistance + flow_resistance2 + flow_resistance1) / 0.003466564946696891;
+            double sourcePressureSquared = outletPressureSquared + setpoint[1] * (outletResistance + flow_resistance2 + flow_resistance1) / FlowConstant;
 
             if (sourcePressureSquared >= 0.0)
             {
@@ -600,7 +606,7 @@ internal partial class Module
 
             result[1] = 0.0;
 
-            double purgePressureSquared = outletPressureSquared + flow * (outletResistance + flow_resistance2 + flow_resistance5) / 0.003466564946696891;
+            double purgePressureSquared = outletPressureSquared + flow * (outletResistance + flow_resistance2 + flow_resistance5) / FlowConstant;
 
             if (purgePressureSquared >= 0.0)
             {
@@ -620,9 +626,9 @@ internal partial class Module
 
             flow = setpoint[5];
 
-            double junctionPressureSquared = outletPressureSquared + setpoint[5] * (outletResistance + flow_resistance2) / 0.003466564946696891;
+            double junctionPressureSquared = outletPressureSquared + setpoint[5] * (outletResistance + flow_resistance2) / FlowConstant;
 
-            double sourcePressureSquared = junctionPressureSquared + setpoint[1] * flow_resistance1 / 0.003466564946696891;
+            double sourcePressureSquared = junctionPressureSquared + setpoint[1] * flow_resistance1 / FlowConstant;
 
             // Here a negative pressure squared fails the whole calculation instead of being
             // clamped to zero.
@@ -633,7 +639,7 @@ internal partial class Module
 
             result[0] = Math.Sqrt(sourcePressureSquared);
 
-            double purgePressureSquared = junctionPressureSquared + result[15] * flow_resistance5 / 0.003466564946696891;
+            double purgePressureSquared = junctionPressureSquared + result[15] * flow_resistance5 / FlowConstant;
 
             if (purgePressureSquared < 0.0)
             {
@@ -660,11 +666,11 @@ internal partial class Module
         }
         else
         {
-            double splitPressureSquared = outletPressureSquared + setpoint[5] * outletResistance / 0.003466564946696891;
+            double splitPressureSquared = outletPressureSquared + setpoint[5] * outletResistance / FlowConstant;
 
-            result[10] = (splitPressureSquared - setpoint[9] * setpoint[9]) * 0.003466564946696891 / flow_resistance3;
+            result[10] = (splitPressureSquared - setpoint[9] * setpoint[9]) * FlowConstant / flow_resistance3;
 
-            result[13] = (splitPressureSquared - setpoint[12] * setpoint[12]) * 0.003466564946696891 / flow_resistance4;
+            result[13] = (splitPressureSquared - setpoint[12] * setpoint[12]) * FlowConstant / flow_resistance4;
         }
         return true;
     }
@@ -719,10 +725,10 @@ internal partial class Module
 
         double mixedPressureSquared = (outletPressureSquared * flow_resistance5 + setpoint[4] * setpoint[4] * (outletResistance + flow_resistance2)) / (flow_resistance5 + outletResistance + flow_resistance2);
 
-        double junctionPressureSquared = mixedPressureSquared + setpoint[1] * combinedResistance / 0.003466564946696891;
+        double junctionPressureSquared = mixedPressureSquared + setpoint[1] * combinedResistance / FlowConstant;
 
         // A negative value means flow goes into the purge port.
-        double purgeFlow = (setpoint[4] * setpoint[4] - junctionPressureSquared) * 0.003466564946696891 / flow_resistance5;
+        double purgeFlow = (setpoint[4] * setpoint[4] - junctionPressureSquared) * FlowConstant / flow_resistance5;
 
         result[15] = purgeFlow;
 
@@ -737,7 +743,7 @@ internal partial class Module
             result[5] = 0.0;
         }
 
-        double sourcePressureSquared = junctionPressureSquared + setpoint[1] * flow_resistance1 / 0.003466564946696891;
+        double sourcePressureSquared = junctionPressureSquared + setpoint[1] * flow_resistance1 / FlowConstant;
 
         if (sourcePressureSquared < 0.0)
         {
@@ -816,11 +822,11 @@ internal partial class Module
         }
         double flow = setpoint[5];
 
-        double junctionPressureSquared = outletPressureSquared + setpoint[5] * (outletResistance + flow_resistance2) / 0.003466564946696891;
+        double junctionPressureSquared = outletPressureSquared + setpoint[5] * (outletResistance + flow_resistance2) / FlowConstant;
 
         double sourcePressureSquared = setpoint[0] * setpoint[0];
 
-        double sourceFlow = (sourcePressureSquared - junctionPressureSquared) * 0.003466564946696891 / flow_resistance1;
+        double sourceFlow = (sourcePressureSquared - junctionPressureSquared) * FlowConstant / flow_resistance1;
 
         result[31] = junctionPressureSquared;
 
@@ -829,7 +835,7 @@ internal partial class Module
         // Whatever the source does not supply comes through the purge branch.
         double purgeFlow = flow - sourceFlow;
 
-        double purgePressureSquared = junctionPressureSquared + purgeFlow * flow_resistance5 / 0.003466564946696891;
+        double purgePressureSquared = junctionPressureSquared + purgeFlow * flow_resistance5 / FlowConstant;
 
         if (purgePressureSquared < 0.0)
         {
@@ -904,7 +910,7 @@ internal partial class Module
 
         double mixedPressureSquared = (sourcePressureSquared * (outletResistance + flow_resistance2) + outletPressureSquared * flow_resistance1) / (outletResistance + flow_resistance2 + flow_resistance1);
 
-        double purgePressureSquared = mixedPressureSquared + setpoint[15] * (combinedResistance + flow_resistance5) / 0.003466564946696891;
+        double purgePressureSquared = mixedPressureSquared + setpoint[15] * (combinedResistance + flow_resistance5) / FlowConstant;
 
         if (purgePressureSquared < 0.0)
         {
@@ -922,11 +928,11 @@ internal partial class Module
     /// </summary>
     internal unsafe static double ColumnLinearVelocity(double* starting_pressure, double flow, double temperature, double pre_column_resistance, double column_resistance, double post_column_resistance, double column_cross_section)
     {
-        double inletPressureSquared = *starting_pressure - pre_column_resistance * flow / 0.003466564946696891;
+        double inletPressureSquared = *starting_pressure - pre_column_resistance * flow / FlowConstant;
 
-        double outletPressureSquared = inletPressureSquared - column_resistance * flow / 0.003466564946696891;
+        double outletPressureSquared = inletPressureSquared - column_resistance * flow / FlowConstant;
 
-        *starting_pressure = outletPressureSquared - post_column_resistance * flow / 0.003466564946696891;
+        *starting_pressure = outletPressureSquared - post_column_resistance * flow / FlowConstant;
 
         if (column_cross_section <= 0.0)
         {

@@ -1,5 +1,4 @@
 using System;
-using AqmFlowCalculations;
 
 namespace GC_Calculator_Tools
 {
@@ -60,13 +59,13 @@ namespace GC_Calculator_Tools
         public static double ColumnFlow(double pin, double pout, COPP column)
         {
             double pi = pin + PNTP, po = pout + PNTP;
-            return (pi * pi - po * po) * AqmFlowCalculationsHelper.FlowConstant / Resistance(column);
+            return (pi * pi - po * po) * Module.FlowConstant / Resistance(column);
         }
 
         public static double ColumnPressure(double flow, double pout, COPP column)
         {
             double po = pout + PNTP;
-            return Math.Sqrt(po * po + flow * Resistance(column) / AqmFlowCalculationsHelper.FlowConstant) - PNTP;
+            return Math.Sqrt(po * po + flow * Resistance(column) / Module.FlowConstant) - PNTP;
         }
 
         public static double OutletVelocity(double pin, double pout, COPP column)

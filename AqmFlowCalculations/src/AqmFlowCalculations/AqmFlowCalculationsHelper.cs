@@ -4,11 +4,6 @@ namespace AqmFlowCalculations
 {
     public partial class AqmFlowCalculationsHelper
     {
-        /// <summary>
-        /// Converts a squared-pressure drop over a resistance into flow, as in Module's solvers.
-        /// </summary>
-        internal const double FlowConstant = 0.003466564946696891;
-
         private static readonly string[] SegmentNames = { "Trap", "Column 1", "Column 2" };
 
         /// <summary>
@@ -121,7 +116,7 @@ namespace AqmFlowCalculations
                 double crossSection, length;
                 Module.ColumnDimensions(segments, PNEUMATIC_SUBGROUP.Column1, &crossSection, &length);
                 double columnResistance = Module.GroupFlowResistance(segments, PNEUMATIC_GROUP.PNEUMATIC_GROUP_OUTLET1, PNEUMATIC_SUBGROUP.Column1, gasType, &temperatures, null);
-                double start = output.slots[31] + (output.slots[32] - r[1] - r[2]) * output.slots[1] / FlowConstant;
+                double start = output.slots[31] + (output.slots[32] - r[1] - r[2]) * output.slots[1] / Module.FlowConstant;
                 output.slots[16] = System.Math.Sqrt(start);
                 columnVelocity = Module.ColumnLinearVelocity(&start, output.slots[10], temperatures.kelvin[(int)ZONE_INDEX.Column1],
                     0, columnResistance, r[3] - columnResistance, crossSection);
