@@ -115,7 +115,7 @@ internal partial class Module
     /// zone. It always returns true, even if no segment matched.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool Reconfigure_Dimensions(ZONE_INDEX seg, PNEUMATIC_SEGMENT* segments, double length, double diameter, double film_thickness)
+    internal unsafe static bool Reconfigure_Dimensions(ZONE_INDEX zone_id, PNEUMATIC_SEGMENT* segments, double length, double diameter, double film_thickness)
     {
         byte* segment = (byte*)segments;
 
@@ -123,7 +123,7 @@ internal partial class Module
         // Configure_Pneumatic_Segment writes one; there is no bounds argument.
         while (0 != *(int*)(segment + 44))
         {
-            if ((int)seg == *(int*)(segment + 40))
+            if ((int)zone_id == *(int*)(segment + 40))
             {
                 if (length >= 0.0 && diameter >= 0.0 && film_thickness >= 0.0)
                 {
@@ -1018,7 +1018,7 @@ internal partial class Module
     {
         int i;
 
-        for (i = 0; i < 20; i++)
+        for (i = 0; i < (int)RampLineCount.RampLineCount; i++)
         {
             // Each table line is three doubles: rate, final temperature and hold time.
             if (r->Table[i * 3] == 0.0 && r->Table[i * 3 + 2] == 0.0 && r->Table[i * 3 + 1] == 0.0)
@@ -1036,7 +1036,7 @@ internal partial class Module
     /// </summary>
     internal unsafe static double RampRate(Ramp* r, int numramp)
     {
-        if (numramp > 20 || numramp < 1)
+        if (numramp > (int)RampLineCount.RampLineCount || numramp < 1)
         {
             return 0.0;
         }
@@ -1050,7 +1050,7 @@ internal partial class Module
     /// </summary>
     internal unsafe static void InitRampLine(Ramp* r, int ramps)
     {
-        if (ramps < 20)
+        if (ramps < (int)RampLineCount.RampLineCount)
         {
             r->Table[ramps * 3 + 1] = 0.0;
 
@@ -1062,7 +1062,7 @@ internal partial class Module
 
     internal unsafe static double RampTemp(Ramp* r, int numramp)
     {
-        if (numramp > 20 || numramp < 1)
+        if (numramp > (int)RampLineCount.RampLineCount || numramp < 1)
         {
             return 0.0;
         }
@@ -1092,7 +1092,7 @@ internal partial class Module
 
     internal unsafe static void SetRampRate(Ramp* r, int rampnum, double val)
     {
-        if (rampnum <= 20 && rampnum >= 1)
+        if (rampnum <= (int)RampLineCount.RampLineCount && rampnum >= 1)
         {
             r->Table[(rampnum - 1) * 3] = val;
         }
@@ -1100,7 +1100,7 @@ internal partial class Module
 
     internal unsafe static void SetRampTemp(Ramp* r, int rampnum, double val)
     {
-        if (rampnum <= 20 && rampnum >= 1)
+        if (rampnum <= (int)RampLineCount.RampLineCount && rampnum >= 1)
         {
             r->Table[(rampnum - 1) * 3 + 1] = val;
         }
@@ -1113,7 +1113,7 @@ internal partial class Module
 
     internal unsafe static void SetRampTime(Ramp* r, int rampnum, double val)
     {
-        if (rampnum <= 20 && rampnum >= 1)
+        if (rampnum <= (int)RampLineCount.RampLineCount && rampnum >= 1)
         {
             r->Table[(rampnum - 1) * 3 + 2] = val;
         }
@@ -1121,7 +1121,7 @@ internal partial class Module
 
     internal unsafe static double RampTime(Ramp* r, int rampnum)
     {
-        if (rampnum > 20 || rampnum < 1)
+        if (rampnum > (int)RampLineCount.RampLineCount || rampnum < 1)
         {
             return 0.0;
         }
@@ -1131,7 +1131,7 @@ internal partial class Module
 
     internal unsafe static void InitTable(Ramp* r)
     {
-        for (int i = 0; i < 20; i++)
+        for (int i = 0; i < (int)RampLineCount.RampLineCount; i++)
         {
             r->Table[i * 3 + 1] = 0.0;
 
@@ -1363,9 +1363,7 @@ internal partial class Module
 
     internal unsafe static Agilent.Analytical.Aqm.FlowCalculations.AqmRampLine RampLine_To_AqmRampLine(AqmRampLine* input)
     {
-        Agilent.Analytical.Aqm.FlowCalculations.AqmRampLine result = null;
-
-        result = new Agilent.Analytical.Aqm.FlowCalculations.AqmRampLine();
+        Agilent.Analytical.Aqm.FlowCalculations.AqmRampLine result = new Agilent.Analytical.Aqm.FlowCalculations.AqmRampLine();
 
         result.FinalValue = input->FinalValue;
 
@@ -1378,9 +1376,7 @@ internal partial class Module
 
     internal unsafe static Agilent.Analytical.Aqm.FlowCalculations.AqmRamp Ramp_To_AqmRamp(Ramp* input)
     {
-        Agilent.Analytical.Aqm.FlowCalculations.AqmRamp result = null;
-
-        result = new Agilent.Analytical.Aqm.FlowCalculations.AqmRamp();
+        Agilent.Analytical.Aqm.FlowCalculations.AqmRamp result = new Agilent.Analytical.Aqm.FlowCalculations.AqmRamp();
 
         result.InitialTime = input->InitialTime;
 
@@ -1392,7 +1388,7 @@ internal partial class Module
 
         result.ZoneOn = input->ZoneOn != 0;
 
-        for (int i = 0; i < 20; i++)
+        for (int i = 0; i < (int)RampLineCount.RampLineCount; i++)
         {
             // Casts each three-double group to AqmRampLine, which relies on that struct holding
             // exactly Rate, FinalValue and HoldTime in that order.
@@ -1404,9 +1400,7 @@ internal partial class Module
 
     internal unsafe static Agilent.Analytical.Aqm.FlowCalculations.AqmThermalParameters ThermalParameters_To_AqmThermalParameters(AqmThermalParameters* input)
     {
-        Agilent.Analytical.Aqm.FlowCalculations.AqmThermalParameters result = null;
-
-        result = new Agilent.Analytical.Aqm.FlowCalculations.AqmThermalParameters();
+        Agilent.Analytical.Aqm.FlowCalculations.AqmThermalParameters result = new Agilent.Analytical.Aqm.FlowCalculations.AqmThermalParameters();
 
         result.Column_Connector1 = Ramp_To_AqmRamp(&input->Column_Connector1);
 

@@ -58,7 +58,7 @@ namespace Agilent.Analytical.Aqm.FlowCalculations
         public double PostRunTime;
         public double PostRunValue;
         public bool ZoneOn;
-        public AqmRampLine[] Table = new AqmRampLine[20];
+        public AqmRampLine[] Table = new AqmRampLine[(int)ThermalAlgorithm.RampLineCount.RampLineCount];
     }
 
     /// <summary>
