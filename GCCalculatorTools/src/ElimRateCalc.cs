@@ -217,8 +217,6 @@ namespace GC_Calculator_Tools
         {
             SortedList<string, Solvent> outputList = new SortedList<string, Solvent>();
 
-            byte[] xmlBuffer = new byte[Properties.Resources.ElimRateData.Length];
-                    
             ASCIIEncoding encoding = new ASCIIEncoding();
             // Decoded as ASCII, so any non-ASCII character in the resource text becomes '?'.
             MemoryStream stream = new MemoryStream(encoding.GetBytes(Properties.Resources.ElimRateData));
@@ -296,8 +294,8 @@ namespace GC_Calculator_Tools
             // equal pressures, vent flow 100 gives 7.8 / (0.88 * 83.12 * 298.15) * 100 = 0.03577,
             // shown as 35.77.
             return (((solvent.MolWeight * partPress) / (solvent.Density * gasConstant * CtoK((double)InletTemp)))
-                * (((double)GetOutletPressureAs(BAR)) 
-                / ((double)GetInletPressureAs(BAR)) * (double)VentFlow));
+                * (GetOutletPressureAs(BAR)
+                / GetInletPressureAs(BAR) * (double)VentFlow));
         }
 
         private static double CalculatePartialPressure(Solvent solvent, double inletTemp)

@@ -486,7 +486,7 @@ namespace GC_Calculator_Tools
 				TextBox textBox = control as TextBox;
 				if (textBox != null)
 				{
-					(textBox).ReadOnly = val;
+					textBox.ReadOnly = val;
 				}
 			};
 
@@ -600,7 +600,7 @@ namespace GC_Calculator_Tools
 				ctrlHoldup.Rejigger();
 			}
 
-			public void LockPnuematics()
+			public void LockPneumatics()
 			{
 				ChangePneumatics(delegate(ControlCombo cc)
 				{
@@ -640,7 +640,7 @@ namespace GC_Calculator_Tools
 				ChangePhaseGroup(delegate(ControlCombo cc)
 				{
 					cc.bar.Enabled = true;
-					ApplyReadOnly(cc.box, false); ;
+					ApplyReadOnly(cc.box, false);
 				});
 			}
 

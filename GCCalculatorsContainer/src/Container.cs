@@ -25,9 +25,9 @@ namespace GCCalculatorsContainer
 
         static Container()
         {
-         // The shared units start at kPa once, with the launcher; the calculator dialogs keep the
-         // units the user chose.
-         Notifier.CurrentUnits = EPressureUnits.kPa;
+            // The shared units start at kPa once, with the launcher; the calculator dialogs keep
+            // the units the user chose.
+            Notifier.CurrentUnits = EPressureUnits.kPa;
         }
 
         public Container()

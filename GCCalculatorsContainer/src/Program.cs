@@ -84,7 +84,7 @@ namespace GCCalculatorsContainer
             Application.SetCompatibleTextRenderingDefault(false);
 
             // The "Main" Tag marks this as the launcher, so OnLoad adds the picker.
-            Application.Run(new Container { Calculator = (CalculatorEnum)c, Tag = "Main" });
+            Application.Run(new Container { Calculator = c, Tag = "Main" });
         }
     }
 }
