@@ -7,7 +7,7 @@ internal partial class Module
 {
     /// <summary>
     /// Converts a squared-pressure drop over a flow resistance into flow:
-    /// 60·π·298.15 / (16·1013250).
+    /// 60·π·298.15 / (16·1013250), with π taken as 3.14159265.
     /// </summary>
     internal const double FlowConstant = 0.003466564946696891;
 
